@@ -12,8 +12,8 @@ public class IntroManager : SingleBehaviour<IntroManager>
 
 	void Start()
 	{
-		// This starts a load with activation allowed and does not keep the operation.
-		Application.LoadLevelAsync(Application.loadedLevel + 1);
+		Application.logMessageReceived += SendDetailsToCrashLytics;
+		StartCoroutine(PlayMovie("intro"));
 	}
 
 	IEnumerator PlayMovie(string clipName)
@@ -37,15 +37,14 @@ public class IntroManager : SingleBehaviour<IntroManager>
 
 	public void LoadNextLevel()
 	{
-		SharedGameState.loadedLevel = Application.loadedLevel;
+		SharedGameState.previousLoadedLevel = Application.loadedLevel;
 
         if (variantsCollection != null)
             variantsCollection.WarmUp();
 
         TelvelixGrowTool.Facade.OnApplicationStart();
 
-		// loadingOperation is only set when waitingForVideo is true; otherwise the loader's
-		// LoadingScene state never moves on and FinishLoadingScene would hit a null.
+		// PlayMovie has set waitingForVideo before the loader, shown by it, calls this.
 		if(waitingForVideo)
 		{
             loadingOperation = Application.LoadLevelAsync(Application.loadedLevel + 1);

@@ -152,6 +152,7 @@ public class MainMenuGUIManager : MasterBehaviour
 
     public void AppearCharacterSelectGUI()
     {
+        backButton.Appear();
         randomButton.Appear();
     }
 

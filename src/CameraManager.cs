@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CameraManager : MonoBehaviour
+{
+	public Camera guiCamera;
+}

@@ -1,0 +1,5 @@
+public enum HairTypeEnum
+{
+	Straight,
+	Afro
+}

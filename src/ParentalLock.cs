@@ -1,0 +1,4 @@
+public static class ParentalLock
+{
+	public static bool visible;
+}

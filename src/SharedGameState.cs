@@ -1,0 +1,21 @@
+public class SharedGameState : SingleBehaviour<SharedGameState>
+{
+	public static int numberOfPointsPerHair = 20;
+	/// <summary>
+	/// The level that was loaded before the current one.
+	/// </summary>
+	public static int previousLoadedLevel;
+	public int numberOfCutoffs = 25;
+
+	public static int loadedLevel
+	{
+		get
+		{
+			return previousLoadedLevel;
+		}
+		set
+		{
+			previousLoadedLevel = value;
+		}
+	}
+}
