@@ -24,6 +24,14 @@ public static class Program
 		Player.buildLevel = Levels.Build;
 		Input.mouseDown = false;
 		Player.Play(level);
+		Feed(input);
+	}
+
+	/// <summary>
+	/// Takes the pointer's steps from the input into the level that is playing.
+	/// </summary>
+	public static void Feed(TextReader input)
+	{
 		string line;
 		while((line = input.ReadLine()) != null)
 		{
