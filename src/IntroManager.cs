@@ -44,7 +44,7 @@ public class IntroManager : SingleBehaviour<IntroManager>
 
         TelvelixGrowTool.Facade.OnApplicationStart();
 
-		// PlayMovie has set waitingForVideo before the loader, shown by it, calls this.
+		// PlayMovie sets waitingForVideo before it shows the loader, which calls this.
 		if(waitingForVideo)
 		{
             loadingOperation = Application.LoadLevelAsync(Application.loadedLevel + 1);
