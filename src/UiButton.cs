@@ -107,6 +107,7 @@ public class UiButton : MasterBehaviour
     {
         isPressed = true;
         onButton = true;
+        TakeTouch(touch);
 
         // Clears the flag so sliding the touch off and back on does not replace this custom clip
         // with the default ones.
