@@ -6,16 +6,4 @@ public class SharedGameState : SingleBehaviour<SharedGameState>
 	/// </summary>
 	public static int previousLoadedLevel;
 	public int numberOfCutoffs = 25;
-
-	public static int loadedLevel
-	{
-		get
-		{
-			return previousLoadedLevel;
-		}
-		set
-		{
-			previousLoadedLevel = value;
-		}
-	}
 }
